@@ -1,0 +1,87 @@
+using Mrx.Plugin;
+using System;
+using System.Collections.Generic;
+using System.Web.UI.WebControls;
+namespace DrawMethod_UT_Z_QQ_D_N {
+    public class DrawMethod_UT_Z_QQ_D_N : MainFormWithIterface.IDrawMethod {
+
+        public (string[], Action<Dictionary<string, string>, Dictionary<string, double>, List<ulong>>) DrawMethod() {
+            return (new string[] { "UT_Z_QQ_D_N" }, (s, d, tempIds) => {
+                double H = d["H"];
+                double TMH1 = d["TMH1"];
+                double BQL = d["BQL1"];
+                double BQH2 = d["BQH2"];
+                double QQL1 = d["QQL1"];
+                double QQW1 = d["QQW1"];
+                double QQW2 = d["QQW2"];
+
+                double P = d["P"] * Math.PI / 180;
+                double W = d["W"];
+                double a = d["a"] * Math.PI / 180;
+                double BP = d["BP"];
+
+                double WHLNWE = QQW1 + QQW2;
+                double ZQEDL = H + TMH1;
+
+                // cos|π/2 − a| turns a plan width across the skew into a length along it; a = 90°
+                // gives divisor 1, and a near 0° or 180° blows every derived length up.
+                double HCSFXC2 = H + (W - QQW1) / Math.Cos(Math.Abs(Math.PI / 2 - a)) * Math.Tan(P);
+                double LSXH1 = HCSFXC2 - (WHLNWE - QQW1) / Math.Cos(Math.Abs(Math.PI / 2 - a)) * Math.Tan(P);
+
+                // BP divides here and in POLH11 and mAM, so BP = 0 gives infinite lengths; BQH2 /
+                // BP is the run added for the slope.
+                double BQL2 = BQL / Math.Cos(Math.Abs(Math.PI / 2 - a)) + BQH2 / (BP * Math.Cos(Math.Abs(Math.PI / 2 - a)));
+                double QQL2 = QQL1 / Math.Cos(Math.Abs(Math.PI / 2 - a));
+                double POLH11 = HCSFXC2 / (BP * Math.Cos(Math.Abs(Math.PI / 2 - a))) + BQL2;
+                // Shifts each section along Y by its width times tan|π/2 − a|, so a = 90° gives no
+                // shift and two parallel sections.
+                double WRLDAZ = WHLNWE * Math.Tan(Math.Abs(Math.PI / 2 - a));
+                double mAM = LSXH1 / (BP * Math.Cos(Math.Abs(Math.PI / 2 - a))) + BQL2;
+                double QSYAJMH = QQW1 * Math.Tan(Math.Abs(Math.PI / 2 - a));
+
+                double x = d["x"];
+                double y = d["y"];
+                double z = d["z"];
+                double yaw = d["北偏角"];
+
+                // Both profiles must list points in the same order so the loft pairs matching
+                // corners; each sits in a plane of constant X.
+                Point[] ps1 = new Point[] {
+                      new Point(-WHLNWE, WRLDAZ + BQL2,-ZQEDL+LSXH1),
+                      new Point(-WHLNWE, WRLDAZ - QQL2,-ZQEDL+LSXH1),
+                     new Point(-WHLNWE, WRLDAZ - QQL2,-ZQEDL),
+                     new Point(-WHLNWE, WRLDAZ + mAM,-ZQEDL)
+                };
+                Point[] ps2 = new Point[] {
+                      new Point(-QQW1, QSYAJMH +BQL2,-ZQEDL+HCSFXC2),
+                      new Point(-QQW1, QSYAJMH -QQL2,-ZQEDL+HCSFXC2),
+                     new Point(-QQW1, QSYAJMH - QQL2,-ZQEDL),
+                     new Point(-QQW1, QSYAJMH + POLH11,-ZQEDL)
+                };
+                var ulong1 = CCreateObject.CreatePline(ref ps1[0], ps1.Length, true);
+                var ulong2 = CCreateObject.CreatePline(ref ps2[0], ps2.Length, true);
+                var ids = new ulong[] { ulong1, ulong2 };
+                var ulong3 = CCreateObject.LoftSolid(ref ids[0], ids.Length);
+                // The profiles are deleted only after the loft, because LoftSolid reads them
+                // through ids.
+                CCreateObject.ObjectDelete(ulong1);
+                CCreateObject.ObjectDelete(ulong2);
+                // Rotate before the move: the rotation is about the origin, and moving first would
+                // swing the solid away from x, y, z.
+                CCreateObject.ObjectTransform_Z(ulong3, yaw);
+                CCreateObject.ObjectMove(ulong3, new Point(), new Point(x, y, z));
+
+                foreach (var item in s) {
+                    Tools.AddXData(ulong3, item.Key, item.Value);
+                }
+                // Numeric parameters are stored too, so the same keys may appear twice; the
+                // "color" key must be in s or the lookup throws.
+                foreach (var item in d) {
+                    Tools.AddXData(ulong3, item.Key, item.Value.ToString());
+                }
+                var co = (System.Drawing.Color)new WebColorConverter().ConvertFromString(s["color"]);
+                Tools.SetObjectColor(ulong3, co.R, co.G, co.B);
+            });
+        }
+    }
+}
