@@ -20,24 +20,24 @@ namespace DrawMethod_UT_Z_QQ_D_N {
                 double a = d["a"] * Math.PI / 180;
                 double BP = d["BP"];
 
-                double WHLNWE = QQW1 + QQW2;
-                double ZQEDL = H + TMH1;
+                double QQW = QQW1 + QQW2;
+                double depth = H + TMH1;
 
                 // cos|π/2 − a| turns a plan width across the skew into a length along it; a = 90°
                 // gives divisor 1, and a near 0° or 180° blows every derived length up.
-                double HCSFXC2 = H + (W - QQW1) / Math.Cos(Math.Abs(Math.PI / 2 - a)) * Math.Tan(P);
-                double LSXH1 = HCSFXC2 - (WHLNWE - QQW1) / Math.Cos(Math.Abs(Math.PI / 2 - a)) * Math.Tan(P);
+                double H2 = H + (W - QQW1) / Math.Cos(Math.Abs(Math.PI / 2 - a)) * Math.Tan(P);
+                double H1 = H2 - (QQW - QQW1) / Math.Cos(Math.Abs(Math.PI / 2 - a)) * Math.Tan(P);
 
-                // BP divides here and in POLH11 and mAM, so BP = 0 gives infinite lengths; BQH2 /
+                // BP divides here and in bottomL2 and bottomL1, so BP = 0 gives infinite lengths; BQH2 /
                 // BP is the run added for the slope.
                 double BQL2 = BQL / Math.Cos(Math.Abs(Math.PI / 2 - a)) + BQH2 / (BP * Math.Cos(Math.Abs(Math.PI / 2 - a)));
                 double QQL2 = QQL1 / Math.Cos(Math.Abs(Math.PI / 2 - a));
-                double POLH11 = HCSFXC2 / (BP * Math.Cos(Math.Abs(Math.PI / 2 - a))) + BQL2;
+                double bottomL2 = H2 / (BP * Math.Cos(Math.Abs(Math.PI / 2 - a))) + BQL2;
                 // Shifts each section along Y by its width times tan|π/2 − a|, so a = 90° gives no
                 // shift and two parallel sections.
-                double WRLDAZ = WHLNWE * Math.Tan(Math.Abs(Math.PI / 2 - a));
-                double mAM = LSXH1 / (BP * Math.Cos(Math.Abs(Math.PI / 2 - a))) + BQL2;
-                double QSYAJMH = QQW1 * Math.Tan(Math.Abs(Math.PI / 2 - a));
+                double shift1 = QQW * Math.Tan(Math.Abs(Math.PI / 2 - a));
+                double bottomL1 = H1 / (BP * Math.Cos(Math.Abs(Math.PI / 2 - a))) + BQL2;
+                double shift2 = QQW1 * Math.Tan(Math.Abs(Math.PI / 2 - a));
 
                 double x = d["x"];
                 double y = d["y"];
@@ -47,16 +47,16 @@ namespace DrawMethod_UT_Z_QQ_D_N {
                 // Both profiles must list points in the same order so the loft pairs matching
                 // corners; each sits in a plane of constant X.
                 Point[] ps1 = new Point[] {
-                      new Point(-WHLNWE, WRLDAZ + BQL2,-ZQEDL+LSXH1),
-                      new Point(-WHLNWE, WRLDAZ - QQL2,-ZQEDL+LSXH1),
-                     new Point(-WHLNWE, WRLDAZ - QQL2,-ZQEDL),
-                     new Point(-WHLNWE, WRLDAZ + mAM,-ZQEDL)
+                      new Point(-QQW, shift1 + BQL2,-depth+H1),
+                      new Point(-QQW, shift1 - QQL2,-depth+H1),
+                     new Point(-QQW, shift1 - QQL2,-depth),
+                     new Point(-QQW, shift1 + bottomL1,-depth)
                 };
                 Point[] ps2 = new Point[] {
-                      new Point(-QQW1, QSYAJMH +BQL2,-ZQEDL+HCSFXC2),
-                      new Point(-QQW1, QSYAJMH -QQL2,-ZQEDL+HCSFXC2),
-                     new Point(-QQW1, QSYAJMH - QQL2,-ZQEDL),
-                     new Point(-QQW1, QSYAJMH + POLH11,-ZQEDL)
+                      new Point(-QQW1, shift2 +BQL2,-depth+H2),
+                      new Point(-QQW1, shift2 -QQL2,-depth+H2),
+                     new Point(-QQW1, shift2 - QQL2,-depth),
+                     new Point(-QQW1, shift2 + bottomL2,-depth)
                 };
                 var ulong1 = CCreateObject.CreatePline(ref ps1[0], ps1.Length, true);
                 var ulong2 = CCreateObject.CreatePline(ref ps2[0], ps2.Length, true);
