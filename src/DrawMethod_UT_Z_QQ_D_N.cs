@@ -9,7 +9,7 @@ namespace DrawMethod_UT_Z_QQ_D_N {
             return (new string[] { "UT_Z_QQ_D_N" }, (s, d, tempIds) => {
                 double H = d["H"];
                 double TMH1 = d["TMH1"];
-                double BQL = d["BQL1"];
+                double BQL1 = d["BQL1"];
                 double BQH2 = d["BQH2"];
                 double QQL1 = d["QQL1"];
                 double QQW1 = d["QQW1"];
@@ -30,7 +30,7 @@ namespace DrawMethod_UT_Z_QQ_D_N {
 
                 // BP divides here and in bottomL2 and bottomL1, so BP = 0 gives infinite lengths; BQH2 /
                 // BP is the run added for the slope.
-                double BQL2 = BQL / Math.Cos(Math.Abs(Math.PI / 2 - a)) + BQH2 / (BP * Math.Cos(Math.Abs(Math.PI / 2 - a)));
+                double BQL2 = BQL1 / Math.Cos(Math.Abs(Math.PI / 2 - a)) + BQH2 / (BP * Math.Cos(Math.Abs(Math.PI / 2 - a)));
                 double QQL2 = QQL1 / Math.Cos(Math.Abs(Math.PI / 2 - a));
                 double bottomL2 = H2 / (BP * Math.Cos(Math.Abs(Math.PI / 2 - a))) + BQL2;
                 // Shifts each section along Y by its width times tan|π/2 − a|, so a = 90° gives no
