@@ -58,29 +58,29 @@ namespace DrawMethod_UT_Z_QQ_D_N {
                      new Point(-QQW1, shift2 - QQL2,-depth),
                      new Point(-QQW1, shift2 + bottomL2,-depth)
                 };
-                var ulong1 = CCreateObject.CreatePline(ref ps1[0], ps1.Length, true);
-                var ulong2 = CCreateObject.CreatePline(ref ps2[0], ps2.Length, true);
-                var ids = new ulong[] { ulong1, ulong2 };
-                var ulong3 = CCreateObject.LoftSolid(ref ids[0], ids.Length);
+                var pline1 = CCreateObject.CreatePline(ref ps1[0], ps1.Length, true);
+                var pline2 = CCreateObject.CreatePline(ref ps2[0], ps2.Length, true);
+                var ids = new ulong[] { pline1, pline2 };
+                var solid = CCreateObject.LoftSolid(ref ids[0], ids.Length);
                 // The profiles are deleted only after the loft, because LoftSolid reads them
                 // through ids.
-                CCreateObject.ObjectDelete(ulong1);
-                CCreateObject.ObjectDelete(ulong2);
+                CCreateObject.ObjectDelete(pline1);
+                CCreateObject.ObjectDelete(pline2);
                 // Rotate before the move: the rotation is about the origin, and moving first would
                 // swing the solid away from x, y, z.
-                CCreateObject.ObjectTransform_Z(ulong3, yaw);
-                CCreateObject.ObjectMove(ulong3, new Point(), new Point(x, y, z));
+                CCreateObject.ObjectTransform_Z(solid, yaw);
+                CCreateObject.ObjectMove(solid, new Point(), new Point(x, y, z));
 
                 foreach (var item in s) {
-                    Tools.AddXData(ulong3, item.Key, item.Value);
+                    Tools.AddXData(solid, item.Key, item.Value);
                 }
                 // Numeric parameters are stored too, so the same keys may appear twice; the
                 // "color" key must be in s or the lookup throws.
                 foreach (var item in d) {
-                    Tools.AddXData(ulong3, item.Key, item.Value.ToString());
+                    Tools.AddXData(solid, item.Key, item.Value.ToString());
                 }
                 var co = (System.Drawing.Color)new WebColorConverter().ConvertFromString(s["color"]);
-                Tools.SetObjectColor(ulong3, co.R, co.G, co.B);
+                Tools.SetObjectColor(solid, co.R, co.G, co.B);
             });
         }
     }
